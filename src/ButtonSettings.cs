@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Opens the options window; disabled while any modal window is open.
+/// </summary>
+public class ButtonSettings : MonoBehaviour {
+	
+	public Sprite spriteNormal;
+	public Sprite spriteHover;
+	
+	// Use this for initialization
+	void Start () {
+		GetComponent<SpriteRenderer>().sprite  = spriteNormal;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Data.leadWindow || Data.optionWindow || Data.changeNameWindow) {
+			collider2D.enabled = false;
+			GetComponent<SpriteRenderer>().sprite = spriteNormal;
+		} else {
+			collider2D.enabled = true;
+		}
+		// Touches are ignored while a window is open, mirroring the disabled collider.
+		if (Data.leadWindow || Data.optionWindow || Data.changeNameWindow) return;
+		for ( int i = 0; i < Input.touchCount; i++ ) {
+			Touch touch = Input.GetTouch(i);
+			RaycastHit2D hitInformation = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero );
+			if (hitInformation) {
+				if (hitInformation.collider.name == gameObject.name) {
+					if (touch.phase.Equals(TouchPhase.Began)) {
+						GetComponent<SpriteRenderer>().sprite = spriteHover;
+						Data.optionWindow = true;
+						Data.sounds.Play("button");
+					} else if (touch.phase.Equals(TouchPhase.Ended) || touch.phase.Equals(TouchPhase.Moved)) {
+						GetComponent<SpriteRenderer>().sprite = spriteNormal;
+					}
+				}
+			}
+		}
+	}
+}
