@@ -1,0 +1,202 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Data and the engine's scene are static: the tests share one class, so they run one at a time.
+public class GameTests {
+	static readonly string home = Directory.CreateTempSubdirectory().FullName;
+	static readonly Sprite hover = new Sprite();
+
+	public GameTests() {
+		Environment.SetEnvironmentVariable("HOME", home);
+		GameObject.all.Clear();
+		Input.touches = new Touch[0];
+		Time.deltaTime = 0.1f;
+		Application.levelToLoad = null;
+		AudioSource.lastPlayed = null;
+		Data.leadWindow = Data.optionWindow = Data.changeNameWindow = Data.changeNameWindowFirst = false;
+		Data.gameWindow = Data.isSendRating = Data.isRotate = false;
+		Data.player = new Profile();
+		Data.sounds = new Sounds();
+		new GameObject("Main Camera").AddComponent<Camera>();
+	}
+
+	static GameObject Button<T>(float y = 0) where T : MonoBehaviour, new() {
+		GameObject go = new GameObject(typeof(T).Name);
+		go.transform.position = new Vector3(0, y, 0);
+		go.AddComponent<BoxCollider2D>();
+		go.AddComponent<SpriteRenderer>();
+		typeof(T).GetField("spriteHover").SetValue(go.AddComponent<T>(), hover);
+		go.SendMessage("Start");
+		return go;
+	}
+
+	static void Touch(GameObject go, TouchPhase phase, Vector2 at) {
+		Input.touches = new[] { new Touch { phase = phase, position = at } };
+		go.SendMessage("Update");
+		Input.touches = new Touch[0];
+	}
+
+	static void Tap(GameObject go) {
+		Touch(go, TouchPhase.Began, Camera.main.WorldToScreenPoint(go.transform.position));
+	}
+
+	[Fact]
+	public void PlayLoadsGameWithClickAndShowsHoverUntilRelease() {
+		GameObject play = Button<ButtonPlay>();
+		Tap(play);
+		Assert.Equal("Game", Application.levelToLoad);
+		Assert.Equal("button", AudioSource.lastPlayed);
+		Assert.Same(hover, play.GetComponent<SpriteRenderer>().sprite);
+		Touch(play, TouchPhase.Ended, Camera.main.WorldToScreenPoint(play.transform.position));
+		Assert.Null(play.GetComponent<SpriteRenderer>().sprite);
+	}
+
+	[Fact]
+	public void LeadAndSettingsOpenTheirWindows() {
+		Tap(Button<ButtonLead>(2));
+		Assert.True(Data.leadWindow);
+		Data.leadWindow = false;
+		Tap(Button<ButtonSettings>(-2));
+		Assert.True(Data.optionWindow);
+	}
+
+	[Fact]
+	public void MenuButtonsAreInertWhileAWindowIsOpen() {
+		GameObject play = Button<ButtonPlay>(2), lead = Button<ButtonLead>(), settings = Button<ButtonSettings>(-2);
+		Data.changeNameWindow = true;
+		Tap(play);
+		Tap(lead);
+		Data.changeNameWindow = false;
+		Data.leadWindow = true;
+		Tap(settings);
+		Assert.Null(Application.levelToLoad);
+		Assert.False(Data.optionWindow);
+		Data.leadWindow = false;
+		Data.optionWindow = true;
+		Tap(lead);
+		Assert.False(Data.leadWindow);
+		Assert.False(play.GetComponent<BoxCollider2D>().enabled);
+	}
+
+	[Fact]
+	public void MenuOpensPauseAndResumeClosesIt() {
+		GameObject menu = Button<ButtonMenu>(2), resume = Button<ButtonResume>(-2);
+		resume.SendMessage("Update");
+		Assert.False(resume.GetComponent<SpriteRenderer>().enabled);
+		Tap(menu);
+		Assert.True(Data.gameWindow);
+		resume.SendMessage("Update");
+		Assert.True(resume.GetComponent<SpriteRenderer>().enabled);
+		Tap(resume);
+		Assert.False(Data.gameWindow);
+	}
+
+	[Fact]
+	public void ExitSavesFlagsRatingAndLoadsMenuTwoSecondsAfterFirstTap() {
+		GameObject exit = Button<ButtonExit>();
+		Data.player.name = "Exiter";
+		Tap(exit);
+		Assert.Null(Application.levelToLoad);
+		Data.gameWindow = true;
+		Tap(exit);
+		Assert.Equal("Exiter", Profile.Load().name);
+		Assert.True(Data.isSendRating && Data.leadWindow);
+		Assert.Equal("MatchTron_goodbye", AudioSource.lastPlayed);
+		Time.deltaTime = 1.5f;
+		exit.SendMessage("Update");
+		Time.deltaTime = 0.1f;
+		Data.gameWindow = true;
+		Tap(exit);
+		Assert.Null(Application.levelToLoad);
+		Time.deltaTime = 0.5f;
+		exit.SendMessage("Update");
+		Assert.Equal("main_menu", Application.levelToLoad);
+	}
+
+	[Fact]
+	public void RotateSetsTheFlag() {
+		Tap(Button<ButtonRotate>());
+		Assert.True(Data.isRotate);
+	}
+
+	[Fact]
+	public void RenameFromSettingsTurnsShortNameIntoPlayerAndSaves() {
+		GameObject ok = Button<ButtonOkChangeName>();
+		Data.changeNameWindow = Data.changeNameWindowFirst = true;
+		Tap(ok);
+		Assert.True(Data.changeNameWindow);
+		Data.changeNameWindowFirst = false;
+		Data.editName = "ab";
+		Tap(ok);
+		Assert.False(Data.changeNameWindow);
+		Assert.Equal("Player", Profile.Load().name);
+		Assert.True(Data.isSendRating);
+	}
+
+	[Fact]
+	public void FirstLaunchNameIsKeptAndAnUnchangedNameIsNotResent() {
+		GameObject ok = Button<ButtonOkChangeNameCenter>();
+		Data.changeNameWindow = Data.changeNameWindowFirst = true;
+		Data.player.name = Data.editName = "Anna";
+		Tap(ok);
+		Assert.False(Data.changeNameWindow);
+		Assert.False(Data.isSendRating);
+		Data.changeNameWindow = true;
+		Data.editName = "Berta";
+		Tap(ok);
+		Assert.Equal("Berta", Profile.Load().name);
+		Assert.True(Data.isSendRating);
+	}
+
+	[Fact]
+	public void FlyTextFadesInAndIsGoneAfterOneSecond() {
+		GameObject go = new GameObject("fly");
+		FlyText fly = go.AddComponent<FlyText>();
+		fly.text = "+10";
+		Time.deltaTime = 0.25f;
+		go.SendMessage("Update");
+		Assert.Equal(0.5f, fly.alpha);
+		GUI.drawn.Clear();
+		go.SendMessage("OnGUI");
+		Assert.Equal("label +10", GUI.drawn[0].Key);
+		Time.deltaTime = 0.8f;
+		go.SendMessage("Update");
+		Assert.Null(GameObject.Find("fly"));
+	}
+
+	[Fact]
+	public void FrameStandsOnColorFourBoxPlusDrag() {
+		GameObject touch = new GameObject("touch");
+		touch.AddComponent<GameTouch>();
+		GameObject frame = new GameObject("Frame");
+		frame.AddComponent<Frame>();
+		frame.SendMessage("Start");
+		GameObject other = new GameObject("box"), target = new GameObject("box");
+		other.AddComponent<Box>().color = 1;
+		target.AddComponent<Box>().color = 4;
+		target.transform.position = new Vector3(1, 2, 0);
+		Data.map[0, 0] = other;
+		Data.map[3, 5] = target;
+		try {
+			Touch(touch, TouchPhase.Began, new Vector2(100, 100));
+			Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(164, 36) } };
+			touch.SendMessage("Update");
+			frame.SendMessage("Update");
+			Assert.Equal(3f, frame.transform.position.x);
+			Assert.Equal(0f, frame.transform.position.y);
+		} finally {
+			Data.map[0, 0] = Data.map[3, 5] = null;
+		}
+	}
+
+	[Fact]
+	public void TablesAreReadFromResources() {
+		Data.LoadLevels();
+		Assert.Equal(1000UL, Data.levels[0]);
+		File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "mult.txt"), "1.5\n2.25\n");
+		Data.LoadMulty();
+		Assert.Equal(new[] { 1.05f, 2.25f }, Data.multy);
+	}
+}
