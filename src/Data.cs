@@ -63,6 +63,10 @@ public static class Data {
 	/// </summary>
 	static NetGame netGame = new NetGame();
 	public static bool isSendRating = true;
+	/// <summary>
+	/// Where SendRating posts the profile; a host may point it elsewhere.
+	/// </summary>
+	public static string ratingUrl = "http://203.0.113.10/matchtron.php";
 		
 	public static List<System.Collections.Generic.Dictionary<string, string>> rating = new List<System.Collections.Generic.Dictionary<string, string>>();
 	
@@ -156,7 +160,7 @@ public static class Data {
 	public static void SendRating() {
 		
 		Debug.Log("start send");
-		var request = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/matchtron.php");
+		var request = (HttpWebRequest)WebRequest.Create(ratingUrl);
 		request.ContentType = "application/x-www-form-urlencoded";
 			request.Method = "POST";
 

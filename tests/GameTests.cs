@@ -17,6 +17,7 @@ public class GameTests {
 		AudioSource.lastPlayed = null;
 		Data.leadWindow = Data.optionWindow = Data.changeNameWindow = Data.changeNameWindowFirst = false;
 		Data.gameWindow = Data.isSendRating = Data.isRotate = false;
+		Data.ratingUrl = "http://127.0.0.1:1/";
 		Data.player = new Profile();
 		Data.sounds = new Sounds();
 		new GameObject("Main Camera").AddComponent<Camera>();
