@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,6 +12,7 @@ public class GameTests {
 	public GameTests() {
 		Environment.SetEnvironmentVariable("HOME", home);
 		GameObject.all.Clear();
+		GUI.drawn.Clear();
 		Input.touches = new Touch[0];
 		Time.deltaTime = 0.1f;
 		Application.levelToLoad = null;
@@ -36,7 +38,22 @@ public class GameTests {
 	static void Touch(GameObject go, TouchPhase phase, Vector2 at) {
 		Input.touches = new[] { new Touch { phase = phase, position = at } };
 		go.SendMessage("Update");
+		GUI.drawn.Clear();
+		go.SendMessage("OnGUI");
 		Input.touches = new Touch[0];
+	}
+
+	static void TapControl(GameObject go, string control) {
+		go.SendMessage("OnGUI");
+		Rect rect = GUI.drawn.Find(drawn => drawn.Key == control).Value;
+		Touch(go, TouchPhase.Began, new Vector2(rect.x + 1, Screen.height - rect.y - 1));
+	}
+
+	static GameObject Menu() {
+		GameObject menu = new GameObject("MainMenu");
+		menu.AddComponent<MainMenu>();
+		menu.SendMessage("Start");
+		return menu;
 	}
 
 	static void Tap(GameObject go) {
@@ -159,7 +176,6 @@ public class GameTests {
 		Time.deltaTime = 0.25f;
 		go.SendMessage("Update");
 		Assert.Equal(0.5f, fly.alpha);
-		GUI.drawn.Clear();
 		go.SendMessage("OnGUI");
 		Assert.Equal("label +10", GUI.drawn[0].Key);
 		Time.deltaTime = 0.8f;
@@ -199,5 +215,44 @@ public class GameTests {
 		File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "mult.txt"), "1.5\n2.25\n");
 		Data.LoadMulty();
 		Assert.Equal(new[] { 1.05f, 2.25f }, Data.multy);
+	}
+
+	[Fact]
+	public void FirstLaunchAsksForANameAndSavesTheTypedOne() {
+		File.Delete(Path.Combine(Application.persistentDataPath, "profile.txt"));
+		Data.player = null;
+		GameObject menu = Menu();
+		Assert.True(Data.changeNameWindow && Data.changeNameWindowFirst);
+		Data.editName = "";
+		Input.inputString = "Annx\ba";
+		menu.SendMessage("OnGUI");
+		Input.inputString = "";
+		Tap(Button<ButtonOkChangeNameCenter>());
+		Assert.Equal("Anna", Profile.Load().name);
+		Menu();
+		Assert.Equal("Anna", Data.player.name);
+	}
+
+	[Fact]
+	public void LeaderboardShowsRatingRowsAndCloses() {
+		Data.new_rating = new List<Dictionary<string, string>> {
+			new Dictionary<string, string> { { "name", "Ann" }, { "flag", "0" }, { "score", "90" } },
+			new Dictionary<string, string>(),
+			new Dictionary<string, string> { { "place", "12" }, { "name", "Bob" }, { "score", "5" } } };
+		Data.leadWindow = true;
+		GameObject menu = Menu();
+		TapControl(menu, "button Close");
+		Assert.Equal(new[] { "label Ann 90", "label 12. Bob 5", "button Close" }, GUI.drawn.ConvertAll(drawn => drawn.Key));
+		Assert.False(Data.leadWindow);
+	}
+
+	[Fact]
+	public void OptionsNameOpensRenameWithCurrentName() {
+		Data.player.name = "Carl";
+		Data.optionWindow = true;
+		TapControl(Menu(), "button Name");
+		Assert.True(Data.changeNameWindow);
+		Assert.False(Data.changeNameWindowFirst || Data.optionWindow);
+		Assert.Equal("Carl", Data.editName);
 	}
 }
