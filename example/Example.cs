@@ -1,6 +1,7 @@
 // The engine's part, on a console: builds each scene's objects in code, runs frames of 0.1 s and
 // feeds them the touches and text that standard input asks for, printing the screen after each.
 using System;
+using System.Threading;
 using UnityEngine;
 
 static class Example {
@@ -70,6 +71,8 @@ static class Example {
 	}
 
 	static void Frame() {
+		// In real time, so that the network thread's answer can arrive during a wait.
+		Thread.Sleep(100);
 		foreach (GameObject go in GameObject.all.ToArray()) go.SendMessage("Update");
 		GUI.drawn.Clear();
 		foreach (GameObject go in GameObject.all.ToArray()) go.SendMessage("OnGUI");

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -254,5 +256,20 @@ public class GameTests {
 		Assert.True(Data.changeNameWindow);
 		Assert.False(Data.changeNameWindowFirst || Data.optionWindow);
 		Assert.Equal("Carl", Data.editName);
+	}
+
+	[Fact]
+	public void NetworkThreadSendsRatingAndTakesTheBoardBestFirst() {
+		new RatingServer().Start("http://127.0.0.1:5081/");
+		Data.ratingUrl = "http://127.0.0.1:5081/";
+		Data.player = new Profile { uid = "ann", name = "Ann", score = 90 };
+		Data.SendRating();
+		Data.player = new Profile { uid = "zoe", name = "Zoë", score = 120 };
+		Data.isSendRating = true;
+		Data.InitNetGame();
+		for (int i = 0; i < 100 && Data.isSendRating; i++) Thread.Sleep(100);
+		Assert.False(Data.isSendRating);
+		Assert.Equal(new[] { "Zoë", "Ann" }, Data.new_rating.Where(row => row.Count > 0).Take(2).Select(row => row["name"]));
+		Assert.Equal(120, Data.maxScores);
 	}
 }
