@@ -271,5 +271,13 @@ public class GameTests {
 		Assert.False(Data.isSendRating);
 		Assert.Equal(new[] { "Zoë", "Ann" }, Data.new_rating.Where(row => row.Count > 0).Take(2).Select(row => row["name"]));
 		Assert.Equal(120, Data.maxScores);
+		for (int i = 0; i < 10; i++) {
+			Data.player = new Profile { uid = "top" + i, name = "Top", score = 200 + i };
+			Data.SendRating();
+		}
+		Data.player = new Profile { uid = "ann", name = "Ann", score = 90 };
+		Data.SendRating();
+		Assert.Equal("12", Data.new_rating.Last(row => row.Count > 0)["place"]);
+		Assert.Equal(90, Data.maxScores);
 	}
 }
