@@ -35,18 +35,20 @@ public class RatingServer {
 		names[uid] = form["name"];
 		best[uid] = Math.Max(best.GetValueOrDefault(uid, int.MinValue), int.Parse(form["score"]));
 		List<string> order = best.OrderByDescending(entry => entry.Value).Select(entry => entry.Key).ToList();
-		List<string> rows = order.Take(10).Select(id => Row("flag", id == uid ? "1" : "0", id)).ToList();
+		List<string> rows = order.Take(10).Select(id => "{" + Name(id) + ",\"flag\":\"" + (id == uid ? 1 : 0) + "\"," + Score(id) + "}").ToList();
 		int place = order.IndexOf(uid) + 1;
-		if (place > 10) rows.Add(Row("place", place.ToString(), uid));
+		if (place > 10) rows.Add("{\"place\":\"" + place + "\"," + Name(uid) + "," + Score(uid) + "}");
 		byte[] body = Encoding.ASCII.GetBytes("[" + string.Join(",", rows) + "]");
 		context.Response.OutputStream.Write(body, 0, body.Length);
 		context.Response.Close();
 	}
 
-	/// <summary>A place row names its place first, a flag row after the name, as the client reads them.</summary>
-	string Row(string key, string value, string uid) {
-		string name = "\"name\":\"" + Escape(names[uid]) + "\"", first = "\"" + key + "\":\"" + value + "\"";
-		return "{" + (key == "place" ? first + "," + name : name + "," + first) + ",\"score\":\"" + best[uid] + "\"}";
+	string Name(string uid) {
+		return "\"name\":\"" + Escape(names[uid]) + "\"";
+	}
+
+	string Score(string uid) {
+		return "\"score\":\"" + best[uid] + "\"";
 	}
 
 	/// <summary>Non-ASCII characters, and those the client splits on, as lowercase \uxxxx.</summary>
