@@ -164,9 +164,8 @@ public static class Data {
 		request.ContentType = "application/x-www-form-urlencoded";
 			request.Method = "POST";
 
-		// Values are inserted without URL encoding, so a name containing & or = changes the
-		// submitted fields.
-		string postData = string.Format("uid={0}&name={1}&score={2}&level={3}&screen_width={4}&screen_height={5}&device_model={6}&device_type={7}&operating_system={8}",  player.uid, player.name, player.score, player.level, player.screenX, player.screenY, player.deviceModel, player.deviceType, player.operatingSystem);
+		// The name is URL encoded, so & = + in it stay part of the name.
+		string postData = string.Format("uid={0}&name={1}&score={2}&level={3}&screen_width={4}&screen_height={5}&device_model={6}&device_type={7}&operating_system={8}",  player.uid, Uri.EscapeDataString(player.name), player.score, player.level, player.screenX, player.screenY, player.deviceModel, player.deviceType, player.operatingSystem);
 		
 		var data = Encoding.UTF8.GetBytes(postData);
 
@@ -182,6 +181,8 @@ public static class Data {
 		var response_stream = response.GetResponseStream ();
 		var reader = new StreamReader (response_stream, System.Text.Encoding.ASCII);
 		string res = reader.ReadToEnd ();
+		reader.Close ();
+		response.Close ();
 		
 		Debug.Log ("rating = "+res);
 		
