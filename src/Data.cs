@@ -18,7 +18,7 @@ public static class Data {
 	public static int moveX;
 	public static int moveY;
 	
-	static System.Threading.Thread threadNet;
+	static Thread threadNet;
 	
 	public static int minX;
 	public static int maxX;
@@ -68,14 +68,14 @@ public static class Data {
 	/// </summary>
 	public static string ratingUrl = "http://203.0.113.10/matchtron.php";
 		
-	public static List<System.Collections.Generic.Dictionary<string, string>> rating = new List<System.Collections.Generic.Dictionary<string, string>>();
+	public static List<Dictionary<string, string>> rating = new List<Dictionary<string, string>>();
 	
 	/// <summary>
 	/// Set while SendRating swaps new_rating on the network thread, so readers know the list is
 	/// being replaced.
 	/// </summary>
 	public static bool lockNewRating = false;
-	public static List<System.Collections.Generic.Dictionary<string, string>> new_rating = new List<System.Collections.Generic.Dictionary<string, string>>();
+	public static List<Dictionary<string, string>> new_rating = new List<Dictionary<string, string>>();
 	
 	public static bool leadWindow = false;
 	
@@ -112,7 +112,7 @@ public static class Data {
 		while (true){
 			string kk = sr.ReadLine();
 			if (kk != null) {
-				levels.Add(System.UInt64.Parse(kk));
+				levels.Add(ulong.Parse(kk));
 			} else {
 				break;
 			}
@@ -148,7 +148,7 @@ public static class Data {
 	/// </summary>
 	public static void InitNetGame() {
 		if (threadNet == null) {
-			threadNet = new System.Threading.Thread(new System.Threading.ThreadStart(netGame.Run));
+			threadNet = new Thread(new ThreadStart(netGame.Run));
 			threadNet.Start();
 		}
 	}
@@ -179,14 +179,14 @@ public static class Data {
 		var response = (HttpWebResponse)request.GetResponse ();
 
 		var response_stream = response.GetResponseStream ();
-		var reader = new StreamReader (response_stream, System.Text.Encoding.ASCII);
+		var reader = new StreamReader (response_stream, Encoding.ASCII);
 		string res = reader.ReadToEnd ();
 		reader.Close ();
 		response.Close ();
 		
 		Debug.Log ("rating = "+res);
 		
-		List<System.Collections.Generic.Dictionary<string, string>> tempRating = ParseJson(res);
+		List<Dictionary<string, string>> tempRating = ParseJson(res);
 		// new_rating is swapped whole rather than filled in place, so readers never see a
 		// half-built list.
 		lockNewRating = true;
@@ -200,8 +200,8 @@ public static class Data {
 	/// pieces between objects, which become empty dictionaries. Values containing ':' or ',' are
 	/// dropped or cut, and a repeated key in one object throws.
 	/// </summary>
-	static List<System.Collections.Generic.Dictionary<string, string>> ParseJson(string res) {
-		List<System.Collections.Generic.Dictionary<string, string>> list = new List<System.Collections.Generic.Dictionary<string, string>>();
+	static List<Dictionary<string, string>> ParseJson(string res) {
+		List<Dictionary<string, string>> list = new List<Dictionary<string, string>>();
 		string[] temp = res.Split(new char[] { '{', '}' });
 		for(int i = 0; i < temp.Length; i++){
 			Dictionary<string, string> part = new Dictionary<string, string>();
