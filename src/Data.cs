@@ -107,12 +107,11 @@ public static class Data {
 	public static void LoadLevels() {
 		levels.Clear();		
 		TextAsset txt = Resources.Load ("levels") as TextAsset;		
-		StringReader sr;
-		sr = new StringReader(txt.text);
+		StringReader sr = new StringReader(txt.text);
 		while (true){
-			string kk = sr.ReadLine();
-			if (kk != null) {
-				levels.Add(ulong.Parse(kk));
+			string line = sr.ReadLine();
+			if (line != null) {
+				levels.Add(ulong.Parse(line));
 			} else {
 				break;
 			}
@@ -127,15 +126,14 @@ public static class Data {
 	public static void LoadMulty() {
 		multy.Clear();		
 		TextAsset txt = Resources.Load ("mult") as TextAsset;		
-		StringReader sr;
-		sr = new StringReader(txt.text);
+		StringReader sr = new StringReader(txt.text);
 		while (true){
-			string kk = sr.ReadLine();
-			if (kk != null) {
-				string[] temp = kk.Split(new char[] { '.' });
-				int value1 = int.Parse(temp[0]);
-				int value2 = int.Parse(temp[1]);
-				float mult = value1 + value2 / 100f;
+			string line = sr.ReadLine();
+			if (line != null) {
+				string[] parts = line.Split(new char[] { '.' });
+				int whole = int.Parse(parts[0]);
+				int fraction = int.Parse(parts[1]);
+				float mult = whole + fraction / 100f;
 				multy.Add(mult);
 			} else {
 				break;
@@ -202,15 +200,15 @@ public static class Data {
 	/// </summary>
 	static List<Dictionary<string, string>> ParseJson(string res) {
 		List<Dictionary<string, string>> list = new List<Dictionary<string, string>>();
-		string[] temp = res.Split(new char[] { '{', '}' });
-		for(int i = 0; i < temp.Length; i++){
+		string[] objects = res.Split(new char[] { '{', '}' });
+		for(int i = 0; i < objects.Length; i++){
 			Dictionary<string, string> part = new Dictionary<string, string>();
-			string[] temp2 = temp[i].Split(new char[] { ',' });
-			for (int j = 0; j < temp2.Length; j++) {
-				string[] temp3 = temp2[j].Split(new char[] { ':' });
-				if (temp3.Length == 2) {
-					string key = temp3[0].Trim(new char[]{'"'});
-					string value = temp3[1].Trim(new char[]{'"'}); 
+			string[] pairs = objects[i].Split(new char[] { ',' });
+			for (int j = 0; j < pairs.Length; j++) {
+				string[] keyValue = pairs[j].Split(new char[] { ':' });
+				if (keyValue.Length == 2) {
+					string key = keyValue[0].Trim(new char[]{'"'});
+					string value = keyValue[1].Trim(new char[]{'"'}); 
 					key = DecodeEncodedNonAsciiCharacters(key);
 					value = DecodeEncodedNonAsciiCharacters(value);
 					part.Add(key, value);
