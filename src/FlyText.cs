@@ -32,8 +32,7 @@ public class FlyText : MonoBehaviour {
 		GameObject mainCamera = GameObject.Find("Main Camera");
 		// GUI y grows downward and screen y upward, hence Screen.height - y below.
 		Vector3 screenPos = mainCamera.camera.WorldToScreenPoint(transform.position + new Vector3(0, offset, 0));
-		// Sizes scale against an 800x1280 reference; at 1280 px tall the font is 20.
-		float scaleX = Screen.width/800f;
+		// Sizes scale against a 1280 px tall reference; at 1280 px tall the font is 20.
 		float scaleY = Screen.height/1280f;
 		int fontSize = (int)(20*scaleY);
 		float height = 50*scaleY;
